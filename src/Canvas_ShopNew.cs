@@ -109,6 +109,9 @@ public class Canvas_ShopNew : BaseUI
         {
             btn_diamondshelp.onClick.AddListener(OnClickDiamondshelp);
         }
+
+        // The tab 2 cooldown timers are refreshed every second.
+        InvokeRepeating("UpdateShopItemTime", 1, 1);
     }
 
     public static Canvas_ShopNew Instance
@@ -253,6 +256,7 @@ public class Canvas_ShopNew : BaseUI
             button_gotoHttp1.gameObject.SetActive(false);
             button_gotoHttp2.gameObject.SetActive(false);
 
+            obj_ShopMoney.SetActive(false);
             text_Shop4.gameObject.SetActive(false);
             Image_ShopMoneyType.sprite = Resources.Load<Sprite>("UI/Item/Item_Coin");
             text_MoneyType.text = StaticData.currentTotalCoins.ToString();
@@ -309,6 +313,7 @@ public class Canvas_ShopNew : BaseUI
             button_gotoHttp1.gameObject.SetActive(false);
             button_gotoHttp2.gameObject.SetActive(false);
 
+            obj_ShopMoney.SetActive(false);
             text_Shop4.gameObject.SetActive(false);
             Image_ShopMoneyType.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             text_MoneyType.text = StaticData.currentTotalMagicCoin.ToString();
@@ -363,8 +368,7 @@ public class Canvas_ShopNew : BaseUI
             button_gotoHttp1.gameObject.SetActive(true);
             button_gotoHttp2.gameObject.SetActive(false);
 
-            // obj_ShopMoney is switched on here but never switched off on tabs 1 or 2, so it stays
-            // visible after leaving tab 3 or 4.
+            // obj_ShopMoney shows on tabs 3 and 4 only; tabs 1 and 2 switch it off again.
             obj_ShopMoney.SetActive(true);
             text_Shop4.gameObject.SetActive(false);
             Image_ShopMoneyType.sprite = Resources.Load<Sprite>("UI/Item/Item_Gemstone_Green");
@@ -630,7 +634,11 @@ public class Canvas_ShopNew : BaseUI
         }
         else if (type == 8)
         {
-            text_MoneyType.text = "0";
+            // The red gem balance, read as tab 4 reads it.
+            int reddiamond = 0;
+            reddiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0);
+
+            text_MoneyType.text = reddiamond.ToString();
         }
     }
 
