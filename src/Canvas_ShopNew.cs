@@ -442,6 +442,8 @@ public class Canvas_ShopNew : BaseUI
             shelf.SetActive(false);
             btn_diamondshelp.gameObject.SetActive(true);
         }
+        // The cooldown timers follow the tab at once, not only at the next second.
+        UpdateShopItemTime();
     }
 
     public void UpdateShopItemTime()

@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -50,10 +51,13 @@ public class ShopTests
         Buy("button_BuyItem1");
         Assert.False(Scene.Click("button_BuyItem1"));
 
+        StaticData.MagicCoinShopItem1 = DateTime.Now.AddSeconds(-100.5);
+        Engine.Advance(1);
+        Assert.Equal("7:58:20", Play.Text("tTimeText1"));
+
         Play.Click("bShopTab3");
         Assert.True(Play.Shown("obj_ShopMoney"));
         Play.Click("bShopTab1");
-        Engine.Advance(1);
         Assert.False(Play.Shown("tTimeText1"));
         Assert.False(Play.Shown("obj_ShopMoney"));
         Play.Click("button_BuyItem1");
