@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,22 @@ public class LoadingTests
         Play.ClickStart();
         Assert.Equal(50, StaticData.currentTotalCoins);
         Assert.Equal(250, StaticData.currentTotalMagicCoin);
+    }
+
+    [Fact]
+    public void OfflineReward_PaysForTheTimeAway_UpToTheCap()
+    {
+        Play.NewSave();
+        PlayerPrefs.SetInt("playerGuide", 1);
+        StaticData.SaveTime("LastOnlineTime", DateTime.Now.AddMinutes(-30.5));
+        Play.Launch();
+        Play.ClickStart();
+        Assert.Equal(30 * CommonConfig.OfflineCoinsPerMinute, StaticData.currentTotalCoins);
+
+        StaticData.SaveTime("LastOnlineTime", DateTime.Now.AddDays(-3));
+        Play.Launch();
+        Play.ClickStart();
+        Assert.Equal(30 * CommonConfig.OfflineCoinsPerMinute + CommonConfig.OfflineCoinsMax, StaticData.currentTotalCoins);
     }
 
     [Fact]
