@@ -14,10 +14,14 @@ public class Canvas_TooltipConfirm : BaseUI
     public Button button_OK;
     public Button button_Cancel;
 
-    private static readonly string[] currencyNames = { "Coin", "MagicCoin", "GreenDiamond", "RedDiamond" };
+    private static readonly string[] currencyNames = { "Coin", "MagicCoin", CommonConfig.GreenDiamondName, CommonConfig.RedDiamondName };
     private int price;
     private int number;
     private string itemName;
+    private static string Currency
+    {
+        get { return currencyNames[StaticData.tooltipType - 5]; }
+    }
     #endregion
 
     #region GameFunc
@@ -35,7 +39,7 @@ public class Canvas_TooltipConfirm : BaseUI
         price = int.Parse(new[] { shop.tBuyCount1, shop.tBuyCount2, shop.tBuyCount3, shop.tBuyCount4, shop.tBuyCount5, shop.tBuyCount6 }[slot].text);
         number = int.Parse(new[] { shop.tConsumeCount1, shop.tConsumeCount2, shop.tConsumeCount3, shop.tConsumeCount4, shop.tConsumeCount5, shop.tConsumeCount6 }[slot].text.Substring(1));
         itemName = new[] { shop.spr_ShopItem1, shop.spr_ShopItem2, shop.spr_ShopItem3, shop.spr_ShopItem4, shop.spr_ShopItem5, shop.spr_ShopItem6 }[slot].sprite.name;
-        text_Content.text = string.Format("Buy [{0}] x {1} for {2} [{3}]?", itemName, number, price, currencyNames[StaticData.tooltipType - 5]);
+        text_Content.text = string.Format("Buy [{0}] x {1} for {2} [{3}]?", itemName, number, price, Currency);
     }
 
     int Balance()
@@ -48,14 +52,14 @@ public class Canvas_TooltipConfirm : BaseUI
         {
             return StaticData.currentTotalMagicCoin;
         }
-        return GoogleAnalyticsV4.instance.GetShareValue(currencyNames[StaticData.tooltipType - 5], 0);
+        return GoogleAnalyticsV4.instance.GetShareValue(Currency, 0);
     }
 
     void OnClickOK()
     {
         if (Balance() < price)
         {
-            text_Content.text = string.Format("Not enough [{0}]", currencyNames[StaticData.tooltipType - 5]);
+            text_Content.text = string.Format("Not enough [{0}]", Currency);
             return;
         }
         if (StaticData.tooltipType == 5 || StaticData.tooltipType == 6)
@@ -64,7 +68,7 @@ public class Canvas_TooltipConfirm : BaseUI
         }
         else
         {
-            GoogleAnalyticsV4.instance.SetShareValue(currencyNames[StaticData.tooltipType - 5], Balance() - price);
+            GoogleAnalyticsV4.instance.SetShareValue(Currency, Balance() - price);
         }
         ExchangeAward.Instance.showAward(ExchangeAward.Instance.ObjectNameGetItemId(itemName), number);
         // A magic coin buy starts that slot's cooldown.
