@@ -54,7 +54,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
         {
             return;
         }
-        PlayerPrefs.SetInt("CollectionItem" + itemID, GetCollectionItemCount(itemID) - 1);
+        SpendCollectionItem(itemID);
         CalculateTotalCoin.addMagicOrCoin((short)0, (short)info.price);
         RefreshCollection();
     }
@@ -79,11 +79,16 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
         }
         foreach (int itemID in GetCollectionInfoByID(collectionID).itemIds)
         {
-            PlayerPrefs.SetInt("CollectionItem" + itemID, GetCollectionItemCount(itemID) - 1);
+            SpendCollectionItem(itemID);
         }
         PlayerPrefs.SetInt("CollectionLevel" + collectionID, GetCollectionLevel(collectionID) + 1);
         RefreshCollection();
         return true;
+    }
+
+    void SpendCollectionItem(int itemID)
+    {
+        PlayerPrefs.SetInt("CollectionItem" + itemID, GetCollectionItemCount(itemID) - 1);
     }
 
     void RefreshCollection()
