@@ -120,16 +120,16 @@ public class Canvas_Loading : BaseUI
             ViewMgr.Instance.ShowView(ObjectName._Canvas_PushGift);
         }
         // Any launch parameter that sorts after "PushGiftAll" is parsed as a gift id taken from
-        // after its first ':'; for example "PushGiftAll:12" gives id 12, and int.Parse throws if
-        // the text after the colon is not a number.
+        // after its first ':'; for example "PushGiftAll:12" gives id 12. If that text is not a
+        // number, no gift box opens.
         if (GoogleAnalyticsV4.instance.GetLaunchParam().CompareTo("PushGiftAll") > 0)
         {
             StaticData.PushGiftState = 2;
             var giftid_start = GoogleAnalyticsV4.instance.GetLaunchParam().IndexOf(":")+1;
             var giftid_end = GoogleAnalyticsV4.instance.GetLaunchParam().Length;
             var giftid_len= giftid_end - giftid_start;
-            StaticData.PushGiftId = int.Parse(GoogleAnalyticsV4.instance.GetLaunchParam().Substring(giftid_start, giftid_len));
-            ViewMgr.Instance.ShowView(ObjectName._Canvas_PushGift);
+            if (int.TryParse(GoogleAnalyticsV4.instance.GetLaunchParam().Substring(giftid_start, giftid_len), out StaticData.PushGiftId))
+                ViewMgr.Instance.ShowView(ObjectName._Canvas_PushGift);
         }
 
         if (MonoBehaviourSingleton<PlayerManager>.Instance)

@@ -110,7 +110,7 @@ public class Canvas_PushGift : BaseUI
         StaticData.currentGameState = StaticData.GameState.PushGift;
     }
     /// <summary>
-    /// Rewards are granted on every click, and itemNumber is cast to short.
+    /// Rewards are granted on the first click only, and itemNumber is cast to short.
     /// </summary>
     void OnCliclPlayAnimation()
     {
@@ -118,6 +118,7 @@ public class Canvas_PushGift : BaseUI
         {
             Animator animator = this.gameObject.GetComponent<Animator>();
             animator.SetBool("OpenBox", true);
+            button_GiftBoxOpen.interactable = false;
             //赠送相应物品
             foreach (var record in info.giftList)
             {
@@ -166,11 +167,8 @@ public class Canvas_PushGift : BaseUI
     }
     private int GetDayByTime(System.DateTime date)
     {
-        // Not a real day count, but it increases with the date: a year is spaced 370 days apart,
-        // more than any DayOfYear, so differences work across a new year. For example, 1 January
-        // minus 31 December of the year before gives 370 + 1 - 365 = 6 (or - 366 in a leap year),
-        // not 1.
-        int day = date.Year * 370 + date.DayOfYear;
+        // Days since 1 January of year 1, so differences work across a new year.
+        int day = (int)(date.Date - System.DateTime.MinValue).TotalDays;
         return day;
     }
 }

@@ -36,10 +36,21 @@ public class PushGiftTests
         Assert.Equal("Item_Slot", Play.Picture("image_Award"));
         Assert.Equal("x1", Play.Text("text_Award"));
         Assert.Contains("Gift/Push/Weekend gift", GoogleAnalyticsV4.instance.events);
+        Assert.False(Scene.Click("button_GiftBoxOpen"));
+        Assert.Equal(200 + 100, StaticData.currentTotalMagicCoin);
 
         Play.Click("button_GiftBoxClose");
         Assert.False(Play.Shown(ObjectName._Canvas_PushGift));
         Assert.Equal(StaticData.GameState.GameUI, StaticData.currentGameState);
+    }
+
+    [Fact]
+    public void OtherLaunchParameter_OpensNoGift_AndTheGameStarts()
+    {
+        Play.Started("Share");
+        Assert.False(Play.Shown(ObjectName._Canvas_PushGift));
+        Assert.Equal(200, StaticData.currentTotalCoins);
+        Assert.True(Play.Shown(ObjectName._Canvas_NewSlots));
     }
 
     [Fact]
