@@ -57,7 +57,8 @@ public class Canvas_TooltipConfirm : BaseUI
 
     void OnClickOK()
     {
-        if (Balance() < price)
+        int balance = Balance();
+        if (balance < price)
         {
             text_Content.text = string.Format("Not enough [{0}]", Currency);
             return;
@@ -68,7 +69,7 @@ public class Canvas_TooltipConfirm : BaseUI
         }
         else
         {
-            GoogleAnalyticsV4.instance.SetShareValue(Currency, Balance() - price);
+            GoogleAnalyticsV4.instance.SetShareValue(Currency, balance - price);
         }
         ExchangeAward.Instance.showAward(ExchangeAward.Instance.ObjectNameGetItemId(itemName), number);
         // A magic coin buy starts that slot's cooldown.
