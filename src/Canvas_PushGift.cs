@@ -11,7 +11,7 @@ using System;
 public class Canvas_PushGift : BaseUI
 {
 
-    public enum PussItemType
+    public enum PushItemType
     {
         addSelf = 1,
         terrace = 2,
@@ -41,7 +41,7 @@ public class Canvas_PushGift : BaseUI
         instance = this;
         if (button_GiftBoxOpen != null)
         {
-            button_GiftBoxOpen.onClick.AddListener(OnCliclPlayAnimation);
+            button_GiftBoxOpen.onClick.AddListener(OnClickPlayAnimation);
         }
         if (button_GiftBoxClose)
         {
@@ -112,7 +112,7 @@ public class Canvas_PushGift : BaseUI
     /// <summary>
     /// Rewards are granted on the first click only, and itemNumber is cast to short.
     /// </summary>
-    void OnCliclPlayAnimation()
+    void OnClickPlayAnimation()
     {
         if (info != null && info.giftList != null)
         {
@@ -122,7 +122,7 @@ public class Canvas_PushGift : BaseUI
             //赠送相应物品
             foreach (var record in info.giftList)
             {
-                if (record.itemType == (int)PussItemType.addSelf)
+                if (record.itemType == (int)PushItemType.addSelf)
                 {
                     if (record.itemId.CompareTo("Item_Coin") == 0)
                     {
@@ -143,10 +143,10 @@ public class Canvas_PushGift : BaseUI
                         Canvas_GameUI.Instance.showDaoJuCount(1);
                     }
                 }
-                else if (record.itemType == (int)PussItemType.terrace)
+                else if (record.itemType == (int)PushItemType.terrace)
                 {
                     // Items of type terrace are handed to ExchangeAward by name.
-                    ExchangeAward.Instance.showAward((ExchangeAward.Instance.ObjectNameGetItemId(record.itemId)), record.itemNumber);
+                    ExchangeAward.Instance.showAward(ExchangeAward.Instance.ObjectNameGetItemId(record.itemId), record.itemNumber);
                 }
             }
             GoogleAnalyticsV4.instance.LogEvent("Gift", "Push", info.name, 0); 
@@ -168,7 +168,6 @@ public class Canvas_PushGift : BaseUI
     private int GetDayByTime(System.DateTime date)
     {
         // Days since 1 January of year 1, so differences work across a new year.
-        int day = (int)(date.Date - System.DateTime.MinValue).TotalDays;
-        return day;
+        return (int)(date.Date - System.DateTime.MinValue).TotalDays;
     }
 }
