@@ -21,7 +21,7 @@ public class Canvas_Loading : BaseUI
     private GameObject sliderBG;
     private Text num;
     private Image amount;
-    private float _temp;
+    private float _step;
     /// <summary>
     /// Each step of the bar adds 1 to 3 times this value, that is 2% to 6%.
     /// </summary>
@@ -54,7 +54,7 @@ public class Canvas_Loading : BaseUI
         if(amount && num)
         {
             amount.fillAmount=0;
-            num.text=(0+"%").ToString();
+            num.text=0+"%";
         }
 
         // Polls every second for StaticData.isCanNext.
@@ -93,7 +93,7 @@ public class Canvas_Loading : BaseUI
             CancelInvoke("SliderAnim");
 
             amount.fillAmount = 1;
-            num.text = (100 + ((string)"%").ToString()).ToString();
+            num.text = 100 + "%";
 
             // The bar stays at 100% for 2 seconds before the start button is shown.
             Invoke("Show_StartBtn",2f);
@@ -126,9 +126,7 @@ public class Canvas_Loading : BaseUI
         {
             StaticData.PushGiftState = 2;
             var giftid_start = GoogleAnalyticsV4.instance.GetLaunchParam().IndexOf(":")+1;
-            var giftid_end = GoogleAnalyticsV4.instance.GetLaunchParam().Length;
-            var giftid_len= giftid_end - giftid_start;
-            if (int.TryParse(GoogleAnalyticsV4.instance.GetLaunchParam().Substring(giftid_start, giftid_len), out StaticData.PushGiftId))
+            if (int.TryParse(GoogleAnalyticsV4.instance.GetLaunchParam().Substring(giftid_start), out StaticData.PushGiftId))
                 ViewMgr.Instance.ShowView(ObjectName._Canvas_PushGift);
         }
 
@@ -214,10 +212,10 @@ public class Canvas_Loading : BaseUI
     {
         // Random.Range with int arguments excludes the upper bound, so the multiplier is 1, 2 or
         // 3.
-        _temp = Random.Range(1, 4) * _offset;
+        _step = Random.Range(1, 4) * _offset;
         // The bar never reaches 100% on its own: it stops at 98% or 99% until _Show_StartBtn fills
         // it.
-        if (_temp + amount.fillAmount > 0.99f)
+        if (_step + amount.fillAmount > 0.99f)
         {
             CancelInvoke("SliderAnim");
             if (Random.Range(0, 2) == 0)
@@ -229,9 +227,9 @@ public class Canvas_Loading : BaseUI
             }
         }else
         {
-            amount.fillAmount += _temp;
+            amount.fillAmount += _step;
         }
-        num.text = ((int)(amount.fillAmount * 100) + "%").ToString();
+        num.text = (int)(amount.fillAmount * 100) + "%";
     }
     
     #endregion
