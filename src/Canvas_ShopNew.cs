@@ -372,8 +372,7 @@ public class Canvas_ShopNew : BaseUI
             obj_ShopMoney.SetActive(true);
             text_Shop4.gameObject.SetActive(false);
             Image_ShopMoneyType.sprite = Resources.Load<Sprite>("UI/Item/Item_Gemstone_Green");
-            int greendiamond = 0;
-            greendiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.GreenDiamondName, 0);
+            int greendiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.GreenDiamondName, 0);
 
             text_MoneyType.text = greendiamond.ToString();
             shelf.SetActive(true);
@@ -433,10 +432,9 @@ public class Canvas_ShopNew : BaseUI
             obj_ShopMoney.SetActive(true);
             text_Shop4.gameObject.SetActive(true);
             Image_ShopMoneyType.sprite = Resources.Load<Sprite>("UI/Item/Item_Gemstone_Red");
-            int reddiamond = 0;
             // The red gem balance is read the same way as green, under
             // CommonConfig.RedDiamondName, with 0 as the fallback.
-            reddiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0);
+            int reddiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0);
 
             text_MoneyType.text = reddiamond.ToString();
             shelf.SetActive(false);
@@ -629,16 +627,14 @@ public class Canvas_ShopNew : BaseUI
             // The green gem balance is read through GetShareValue under
             // CommonConfig.GreenDiamondName, with 0 as the fallback. This matches how tab 3 reads
             // it.
-            int greendiamond = 0;
-            greendiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.GreenDiamondName, 0);
+            int greendiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.GreenDiamondName, 0);
 
             text_MoneyType.text = greendiamond.ToString();
         }
         else if (type == 8)
         {
             // The red gem balance, read as tab 4 reads it.
-            int reddiamond = 0;
-            reddiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0);
+            int reddiamond = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0);
 
             text_MoneyType.text = reddiamond.ToString();
         }
