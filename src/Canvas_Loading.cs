@@ -159,12 +159,12 @@ public class Canvas_Loading : BaseUI
         {
             if (PlayerPrefs.GetInt("currentTotalCoins") < 100)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)0,(short)200);
+                CalculateTotalCoin.addMagicOrCoin(0, 200);
             }
 
             if (PlayerPrefs.GetInt("currentTotalMagicCoin") < 200)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)1,(short)200);
+                CalculateTotalCoin.addMagicOrCoin(1, 200);
             }
             PlayerPrefs.SetInt("playerGuide", 1);
 

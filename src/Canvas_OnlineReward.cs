@@ -54,49 +54,49 @@ public class Canvas_OnlineReward : BaseUI
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 10;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}","MagicCoin",num);
         }else if (type == OnlineRewardType.Level2)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             
             short num = 20;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level3)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 40;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level4)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 60;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level5)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 100;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level6)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 150;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level7)
         {
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             short num = 200;
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
         else if (type == OnlineRewardType.Level8)
@@ -104,7 +104,7 @@ public class Canvas_OnlineReward : BaseUI
             image_RewardItem.sprite = Resources.Load<Sprite>("UI/Item/Item_MagicCoin");
             // The int overload excludes 20, so Level8 pays between 1 and 19.
             short num = (short)UnityEngine.Random.Range(1, 20);
-            CalculateTotalCoin.addMagicOrCoin((short)1, num);
+            CalculateTotalCoin.addMagicOrCoin(1, num);
             text_RewardNum.text = string.Format("Get [{0}]  x {1}", "MagicCoin", num);
         }
 

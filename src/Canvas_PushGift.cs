@@ -126,11 +126,11 @@ public class Canvas_PushGift : BaseUI
                 {
                     if (record.itemId.CompareTo("Item_Coin") == 0)
                     {
-                        CalculateTotalCoin.addMagicOrCoin((short)0, (short)record.itemNumber);
+                        CalculateTotalCoin.addMagicOrCoin(0, (short)record.itemNumber);
                     }
                     else if (record.itemId.CompareTo("Item_MagicCoin") == 0)
                     {
-                        CalculateTotalCoin.addMagicOrCoin((short)1, (short)record.itemNumber);
+                        CalculateTotalCoin.addMagicOrCoin(1, (short)record.itemNumber);
                     }
                     else if (record.itemId.CompareTo("Item_Push") == 0)
                     {

@@ -23,11 +23,11 @@ public class ExchangeAward : MonoBehaviourSingleton<ExchangeAward>
         string itemName = itemNames[itemId];
         if (itemName == "Item_Coin")
         {
-            CalculateTotalCoin.addMagicOrCoin((short)0, (short)number);
+            CalculateTotalCoin.addMagicOrCoin(0, (short)number);
         }
         else if (itemName == "Item_MagicCoin")
         {
-            CalculateTotalCoin.addMagicOrCoin((short)1, (short)number);
+            CalculateTotalCoin.addMagicOrCoin(1, (short)number);
         }
         else if (itemName == "Item_Push")
         {

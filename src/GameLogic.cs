@@ -55,7 +55,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
             return;
         }
         SpendCollectionItem(itemID);
-        CalculateTotalCoin.addMagicOrCoin((short)0, (short)info.price);
+        CalculateTotalCoin.addMagicOrCoin(0, (short)info.price);
         RefreshCollection();
     }
 
@@ -110,7 +110,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
             int coins = (int)Math.Min(minutes * CommonConfig.OfflineCoinsPerMinute, CommonConfig.OfflineCoinsMax);
             if (coins > 0)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)0, (short)coins);
+                CalculateTotalCoin.addMagicOrCoin(0, (short)coins);
             }
         }
         StaticData.SaveTime("LastOnlineTime", DateTime.Now);
