@@ -464,7 +464,7 @@ public class Canvas_ShopNew : BaseUI
                 int miao = nRemainTime - (shi * 60 * 60) - (fen * 60);
                 tTimeText1.text = shi.ToString() + ":" + fen.ToString() + ":" + miao.ToString();
                 tTimeText1.gameObject.SetActive(true);
-                cd_black1.gameObject.SetActive(true);
+                cd_black1.SetActive(true);
                 // Only the Button component is disabled, so clicks are ignored while the overlay
                 // and timer stay visible. The item's GameObject stays active.
                 button_BuyItem1.enabled = false;
@@ -474,7 +474,7 @@ public class Canvas_ShopNew : BaseUI
                 // At zero or below, the cooldown is over. The timer and overlay are hidden and
                 // buying is allowed again.
                 tTimeText1.gameObject.SetActive(false);
-                cd_black1.gameObject.SetActive(false);
+                cd_black1.SetActive(false);
                 button_BuyItem1.enabled = true;
             }
 
@@ -487,13 +487,13 @@ public class Canvas_ShopNew : BaseUI
                 int miao = nRemainTime - (shi * 60 * 60) - (fen * 60);
                 tTimeText2.text = shi.ToString() + ":" + fen.ToString() + ":" + miao.ToString();
                 tTimeText2.gameObject.SetActive(true);
-                cd_black2.gameObject.SetActive(true);
+                cd_black2.SetActive(true);
                 button_BuyItem2.enabled = false;
             }
             else
             {
                 tTimeText2.gameObject.SetActive(false);
-                cd_black2.gameObject.SetActive(false);
+                cd_black2.SetActive(false);
                 button_BuyItem2.enabled = true;
             }
 
@@ -506,13 +506,13 @@ public class Canvas_ShopNew : BaseUI
                 int miao = nRemainTime - (shi * 60 * 60) - (fen * 60);
                 tTimeText3.text = shi.ToString() + ":" + fen.ToString() + ":" + miao.ToString();
                 tTimeText3.gameObject.SetActive(true);
-                cd_black3.gameObject.SetActive(true);
+                cd_black3.SetActive(true);
                 button_BuyItem3.enabled = false;
             }
             else
             {
                 tTimeText3.gameObject.SetActive(false);
-                cd_black3.gameObject.SetActive(false);
+                cd_black3.SetActive(false);
                 button_BuyItem3.enabled = true;
             }
 
@@ -525,13 +525,13 @@ public class Canvas_ShopNew : BaseUI
                 int miao = nRemainTime - (shi * 60 * 60) - (fen * 60);
                 tTimeText4.text = shi.ToString() + ":" + fen.ToString() + ":" + miao.ToString();
                 tTimeText4.gameObject.SetActive(true);
-                cd_black4.gameObject.SetActive(true);
+                cd_black4.SetActive(true);
                 button_BuyItem4.enabled = false;
             }
             else
             {
                 tTimeText4.gameObject.SetActive(false);
-                cd_black4.gameObject.SetActive(false);
+                cd_black4.SetActive(false);
                 button_BuyItem4.enabled = true;
             }
 
@@ -544,13 +544,13 @@ public class Canvas_ShopNew : BaseUI
                 int miao = nRemainTime - (shi * 60 * 60) - (fen * 60);
                 tTimeText5.text = shi.ToString() + ":" + fen.ToString() + ":" + miao.ToString();
                 tTimeText5.gameObject.SetActive(true);
-                cd_black5.gameObject.SetActive(true);
+                cd_black5.SetActive(true);
                 button_BuyItem5.enabled = false;
             }
             else
             {
                 tTimeText5.gameObject.SetActive(false);
-                cd_black5.gameObject.SetActive(false);
+                cd_black5.SetActive(false);
                 button_BuyItem5.enabled = true;
             }
         }
@@ -564,12 +564,12 @@ public class Canvas_ShopNew : BaseUI
             tTimeText4.gameObject.SetActive(false);
             tTimeText5.gameObject.SetActive(false);
             tTimeText6.gameObject.SetActive(false);
-            cd_black1.gameObject.SetActive(false);
-            cd_black2.gameObject.SetActive(false);
-            cd_black3.gameObject.SetActive(false);
-            cd_black4.gameObject.SetActive(false);
-            cd_black5.gameObject.SetActive(false);
-            cd_black6.gameObject.SetActive(false);
+            cd_black1.SetActive(false);
+            cd_black2.SetActive(false);
+            cd_black3.SetActive(false);
+            cd_black4.SetActive(false);
+            cd_black5.SetActive(false);
+            cd_black6.SetActive(false);
             button_BuyItem1.enabled = true;
             button_BuyItem2.enabled = true;
             button_BuyItem3.enabled = true;
